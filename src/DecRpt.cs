@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using CrystalDecisions.Shared;
+using Renlera.DEC.Common;
 
 namespace Renlera.DEC.UI
 {
