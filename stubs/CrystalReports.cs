@@ -49,7 +49,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// <summary>An object of a section; a name written TABLE.COLUMN is a field of the data source.</summary>
 	public class ReportObject
 	{
-		public string Name;
+		internal string Name;
 	}
 
 	public class TextObject : ReportObject
@@ -92,7 +92,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 	public class PrintOptions
 	{
 		public string PrinterName = string.Empty;
-		public CrystalDecisions.Shared.PageMargins PageMargins;
+		internal CrystalDecisions.Shared.PageMargins PageMargins;
 
 		public void ApplyPageMargins(CrystalDecisions.Shared.PageMargins margins)
 		{

@@ -63,7 +63,7 @@ namespace Renlera.DEC.Tests
 					"220120261234567890 COSU1234567 L\n220120261234567890 COSU7654321 S\n", pages[4]);
 			}
 		}
-	
+
 		[Fact]
 		public void BillPrintsItsTitleAndAsksForBillCopies()
 		{
