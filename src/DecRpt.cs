@@ -97,7 +97,10 @@ namespace Renlera.DEC.UI
 
       DecReportDlg rptDlg = new DecReportDlg(this._systemType, this._ieFlag, this._h883OrH2000, this._decStatus, this._sponsionRet, this.itemCount, this.containerCount, this._ediRemark, this.customsMaster);
       if(rptDlg.ShowDialog()!= DialogResult.OK)
+			{
+				rptDlg.Dispose();
 				return;
+			}
 			try
 			{
 				// When no sheets are chosen but the container page is, only the attachment prints.
@@ -126,7 +129,6 @@ namespace Renlera.DEC.UI
           }
           if (rptDlg.rptParams.printContainer)
 						PrintContainer(rptDlg.rptParams);
-					rptDlg.Dispose();
 				}
 			}
 			catch (Exception er)
@@ -134,11 +136,16 @@ namespace Renlera.DEC.UI
 				// An exception while printing the forms skips the container attachment.
 				MessageBox.Show(er.Message);
 			}
+			finally
+			{
+				rptDlg.Dispose();
+			}
 		}
 
 		private void PrintContainer(Params rptParams)
 		{
 			PrintMsgDlg msgDlg = null;
+			DecContainer31 localDecContainer31 = null;
 		
 			try
 			{
@@ -157,7 +164,7 @@ namespace Renlera.DEC.UI
 					_row["SEQ_NO"] = this._decEntity.decHead.DefaultView[0].Row["ENTRY_ID"].ToString();
 
 				localDataSet.Tables.Add(localDataTable);
-				DecContainer31 localDecContainer31 = new DecContainer31();
+				localDecContainer31 = new DecContainer31();
 				localDecContainer31.SetDataSource(localDataSet);
 				localDecContainer31.PrintOptions.PrinterName = rptParams.printerName;
 				PageMargins localPageMargins = new PageMargins();
@@ -184,6 +191,8 @@ namespace Renlera.DEC.UI
 				// msgDlg stays null if creating the dialog failed.
 				if (msgDlg != null)
 					msgDlg.Dispose();
+				if (localDecContainer31 != null)
+					localDecContainer31.Close();
 			}
 		}
 	}

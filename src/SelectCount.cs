@@ -165,8 +165,13 @@ namespace Renlera.DEC.UI
 				return;
 			}
 
-			// Negative input is kept out by AllowMinus being false. Zero is caught below.
-			sheetcount = int.Parse(textBoxCount.Text.Trim());
+			// Negative input is kept out by AllowMinus being false. A decimal or a number beyond int
+			// is refused here, and zero is caught below.
+			if (!int.TryParse(textBoxCount.Text.Trim(), out sheetcount))
+			{
+				MessageBox.Show("请输入数字形式");
+				return;
+			}
 			if (sheetcount < 1)
 			{
 				MessageBox.Show("打印份数要大于或等于1");

@@ -58,7 +58,7 @@ namespace Renlera.DEC.Tests
 			using (SelectCount billDialog = new SelectCount("保税区备案清单"))
 			using (Dialogs user = new Dialogs())
 			{
-				foreach (string text in new string[] { "", "两", "0" })
+				foreach (string text in new string[] { "", "两", "0", "1.5", "99999999999" })
 				{
 					string refused = text;
 					user.On("SelectCount", delegate(Form form)
