@@ -153,8 +153,7 @@ namespace Renlera.DEC.UI
 		public virtual string GetCustomizedCacheKey(RequestContext request)
 		{
 			// Always null, so no key is built from the request.
-			string key = null;
-			return key;
+			return null;
 		}
 	}
 
@@ -306,8 +305,7 @@ namespace Renlera.DEC.UI
 
 		public virtual string GetCustomizedCacheKey(RequestContext request)
 		{
-			string key = null;
-			return key;
+			return null;
 		}
 	}
 }

@@ -346,9 +346,7 @@ namespace Renlera.DEC.UI
 		public virtual string GetCustomizedCacheKey(CrystalDecisions.Shared.RequestContext request)
 		{
 			// Null means the standard cache key, built from the name and parameters, is used.
-			string key = null;
-			
-			return key;
+			return null;
 		}
 	}
 
