@@ -96,8 +96,8 @@ namespace Renlera.DEC.UI
         {
             // "CONTAINER_ID" in slot 0 becomes "CONTAINERID1". If the object is not a TextObject,
             // the cast yields null.
-            string firstWord = objName.Replace("_",string.Empty);
-            return conRpt.Containers.ReportObjects[firstWord + (indexInPage + 1)] as TextObject;
+            string baseName = objName.Replace("_",string.Empty);
+            return conRpt.Containers.ReportObjects[baseName + (indexInPage + 1)] as TextObject;
         }
 	
     }

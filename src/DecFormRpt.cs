@@ -89,12 +89,12 @@ namespace Renlera.DEC.UI
 			{
 				msgDlg.Show();
 				formRpt.PrintOptions.PrinterName = rptParams.printerName;
-				PageMargins localPageMargins = new PageMargins();
-				localPageMargins.topMargin = rptParams.Printer_Top;
-				localPageMargins.leftMargin = rptParams.Printer_Left;
-				localPageMargins.bottomMargin = 700;
-				localPageMargins.rightMargin = 350;
-				formRpt.PrintOptions.ApplyPageMargins(localPageMargins);
+				PageMargins margins = new PageMargins();
+				margins.topMargin = rptParams.Printer_Top;
+				margins.leftMargin = rptParams.Printer_Left;
+				margins.bottomMargin = 700;
+				margins.rightMargin = 350;
+				formRpt.PrintOptions.ApplyPageMargins(margins);
 
 				formRpt.Frame.SectionFormat.EnableSuppress = rptParams.printContentOnly;
 				RptObj(formRpt.Frame, "TITLE").Text = Title(decEntity.decMessStatus.Rows[0]["I_E_FLAG"].ToString() == "I");

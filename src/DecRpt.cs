@@ -29,7 +29,7 @@ namespace Renlera.DEC.UI
       this._ieFlag = _decEntity.decMessStatus.Rows[0].IsNull("I_E_FLAG") ? "" : _decEntity.decMessStatus.Rows[0]["I_E_FLAG"].ToString();
       this._decStatus = _decEntity.decMessStatus.Rows[0].IsNull("STATUS") ? "" : _decEntity.decMessStatus.Rows[0]["STATUS"].ToString();
       this._systemType = _decEntity.decMessStatus.Rows[0].IsNull("DECL_TRN_REL") ? "" : _decEntity.decMessStatus.Rows[0]["DECL_TRN_REL"].ToString();
-      string _extendMess = _decEntity.decMessStatus.Rows[0].IsNull("EXTEND_FIELD") ? "" : _decEntity.decMessStatus.Rows[0]["EXTEND_FIELD"].ToString();
+      string extendMess = _decEntity.decMessStatus.Rows[0].IsNull("EXTEND_FIELD") ? "" : _decEntity.decMessStatus.Rows[0]["EXTEND_FIELD"].ToString();
       this._ediRemark = _decEntity.decHead.DefaultView[0].Row["EDI_REMARK"] == System.DBNull.Value ? string.Empty : _decEntity.decHead.DefaultView[0].Row["EDI_REMARK"].ToString();
 			this.customsMaster = _decEntity.decHead.DefaultView[0].Row["CUSTOM_MASTER"] == DBNull.Value ? string.Empty : _decEntity.decHead.DefaultView[0].Row["CUSTOM_MASTER"].ToString();
 			try
@@ -37,7 +37,7 @@ namespace Renlera.DEC.UI
 				// The first character of EXTEND_FIELD is one flag and the third is another. For
 				// "AXB" this gives "A" here and "B" below. An empty field, or one shorter than
 				// three characters, leaves the flag as an empty string instead of failing.
-				_h883OrH2000 = _extendMess.Substring(0,1);
+				_h883OrH2000 = extendMess.Substring(0,1);
 			}
 			catch
 			{
@@ -45,7 +45,7 @@ namespace Renlera.DEC.UI
 			}
 			try
 			{
-				_sponsionRet = _extendMess.Substring(2,1);
+				_sponsionRet = extendMess.Substring(2,1);
 			}
 			catch
 			{
@@ -145,7 +145,7 @@ namespace Renlera.DEC.UI
 		private void PrintContainer(Params rptParams)
 		{
 			PrintMsgDlg msgDlg = null;
-			DecContainer31 localDecContainer31 = null;
+			DecContainer31 containerListRpt = null;
 		
 			try
 			{
@@ -153,33 +153,33 @@ namespace Renlera.DEC.UI
 				msgDlg.SetMsg("正在打印集装箱附加页...");
 				msgDlg.Show();
 				
-				DataSet localDataSet = new DataSet();
+				DataSet containerSet = new DataSet();
 				// The work is done on a copy so that overwriting SEQ_NO below leaves the entity's
 				// own container table unchanged.
-				DataTable localDataTable = this._decEntity.decContainer.Copy();
-				localDataTable.TableName = "DEC_CONTAINER";
+				DataTable containerTable = this._decEntity.decContainer.Copy();
+				containerTable.TableName = "DEC_CONTAINER";
 				// Every container row carries the head's ENTRY_ID in SEQ_NO, so the attachment
 				// prints the entry number on each row.
-				foreach(DataRow _row in localDataTable.Rows)
-					_row["SEQ_NO"] = this._decEntity.decHead.DefaultView[0].Row["ENTRY_ID"].ToString();
+				foreach(DataRow row in containerTable.Rows)
+					row["SEQ_NO"] = this._decEntity.decHead.DefaultView[0].Row["ENTRY_ID"].ToString();
 
-				localDataSet.Tables.Add(localDataTable);
-				localDecContainer31 = new DecContainer31();
-				localDecContainer31.SetDataSource(localDataSet);
-				localDecContainer31.PrintOptions.PrinterName = rptParams.printerName;
-				PageMargins localPageMargins = new PageMargins();
+				containerSet.Tables.Add(containerTable);
+				containerListRpt = new DecContainer31();
+				containerListRpt.SetDataSource(containerSet);
+				containerListRpt.PrintOptions.PrinterName = rptParams.printerName;
+				PageMargins margins = new PageMargins();
 				// Crystal page margins are in twips, 1440 to the inch. Top and left come from the
 				// dialog, while bottom and right are fixed: 700 is about 0.49 inch and 350 about
 				// 0.24 inch.
-				localPageMargins.topMargin = rptParams.Printer_Top;
-				localPageMargins.leftMargin = rptParams.Printer_Left;
+				margins.topMargin = rptParams.Printer_Top;
+				margins.leftMargin = rptParams.Printer_Left;
 		         
-				localPageMargins.bottomMargin = 700;
-				localPageMargins.rightMargin = 350;
+				margins.bottomMargin = 700;
+				margins.rightMargin = 350;
 
-				localDecContainer31.PrintOptions.ApplyPageMargins(localPageMargins);	
+				containerListRpt.PrintOptions.ApplyPageMargins(margins);	
 				// This prints one copy, uncollated. A start and end page of 0 prints every page.
-				localDecContainer31.PrintToPrinter(1, false, 0, 0);
+				containerListRpt.PrintToPrinter(1, false, 0, 0);
 			}
 			catch(Exception er)
 			{
@@ -191,8 +191,8 @@ namespace Renlera.DEC.UI
 				// msgDlg stays null if creating the dialog failed.
 				if (msgDlg != null)
 					msgDlg.Dispose();
-				if (localDecContainer31 != null)
-					localDecContainer31.Close();
+				if (containerListRpt != null)
+					containerListRpt.Close();
 			}
 		}
 	}
@@ -417,10 +417,10 @@ namespace Renlera.DEC.UI
 		{
 			// Dropping the last character lets one column feed several text objects. "P_DATE2" and
 			// "P_DATE1" both read P_DATE, and "ENTRY_ID0" reads ENTRY_ID.
-			string htName = fieldName.Substring(0,fieldName.Length-1);
-			RptObj(fieldName).Text = this.taxRow[htName].ToString();
-			if (!taxRow.IsNull(htName) &&this.taxRow[htName].GetType() == typeof(System.DateTime))
-				RptObj(fieldName).Text = ((System.DateTime)this.taxRow[htName]).ToString("yyyy年MM月dd日");
+			string columnName = fieldName.Substring(0,fieldName.Length-1);
+			RptObj(fieldName).Text = this.taxRow[columnName].ToString();
+			if (!taxRow.IsNull(columnName) &&this.taxRow[columnName].GetType() == typeof(System.DateTime))
+				RptObj(fieldName).Text = ((System.DateTime)this.taxRow[columnName]).ToString("yyyy年MM月dd日");
 		}
 
 		private CrystalDecisions.CrystalReports.Engine.TextObject RptObj(string objName)

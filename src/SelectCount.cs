@@ -125,7 +125,7 @@ namespace Renlera.DEC.UI
 			this.btnOK.Size = new System.Drawing.Size(72, 24);
 			this.btnOK.TabIndex = 3;
 			this.btnOK.Text = "确定";
-			this.btnOK.Click += new System.EventHandler(this.button1_Click);
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
 			// 
 			// btnCancel
 			// 
@@ -156,7 +156,7 @@ namespace Renlera.DEC.UI
 		}
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			// Any state other than Default, such as error or warning, rejects the input.
 			if(textBoxCount.State != ControlState.Default)
